@@ -1,0 +1,65 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Moves up and down between bottomY and topY. Player contact loads "End_scene".
+/// </summary>
+public class VaimoController : MonoBehaviour
+{
+    Rigidbody2D rb2d;
+
+    public float vaimoSpeed;
+    public float topY;
+    public float bottomY;
+
+    public bool movingDown;
+
+    // Use this for initialization
+    void Start()
+    {
+        rb2d = GetComponent<Rigidbody2D>();
+        // These overwrite any inspector values on every Start.
+        vaimoSpeed = (float)0.03;
+        topY = 2;
+        bottomY = (float)-1.75;
+        movingDown = true;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Move();
+    }
+
+    void Move()
+    {
+        if (movingDown)
+        {
+            // Moves 0.03 units per frame along local up, so speed depends on frame rate.
+            rb2d.MovePosition(transform.position - (transform.up * vaimoSpeed));
+        }
+        else
+        {
+            rb2d.MovePosition(transform.position + (transform.up * vaimoSpeed));
+        }
+
+        // The bounds are checked after moving, so it can overshoot by up to one step before
+        // turning.
+        if (rb2d.position.y > topY)
+        {
+            movingDown = true;
+        }
+        if(rb2d.position.y < bottomY)
+        {
+            movingDown = false;
+        }
+    }
+
+    void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (collision.gameObject.tag == "Player")
+        {
+            SceneManager.LoadScene("End_scene");
+        }
+    }
+}
