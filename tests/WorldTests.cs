@@ -60,6 +60,12 @@ public class WorldTests
         Assert.Equal(20, Play.Body("Player").gravityScale);
     }
 
+    // Two points for each enemy right of the player, each counted once.
+    static int Passed(GameObject[] enemies)
+    {
+        return 2 * Array.FindAll(enemies, e => e.transform.position.x > Play.Find("Player").transform.position.x).Length;
+    }
+
     [Fact]
     public void BouldersSpawnAgainRollHopAndGoAtTheDestroyer()
     {
@@ -67,6 +73,7 @@ public class WorldTests
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
         Assert.True(Array.FindAll(enemies, e => e.name == "BoulderIso(Clone)").Length >= 2);
         Assert.True(Array.FindAll(enemies, e => e.name == "BoulderPieni(Clone)").Length >= 2);
+        Assert.Equal("Current score: " + Passed(enemies), Play.Text("CurrentScore"));
         Assert.Equal(3, Play.Body("BoulderIso(Clone)").velocity.x);
         Assert.Equal(5, Play.Body("BoulderPieni(Clone)").velocity.x);
 
@@ -106,6 +113,7 @@ public class WorldTests
     {
         Play.Stage("Map_2_scene", "run 400");
         Assert.True(GameObject.FindGameObjectsWithTag("Enemy").Length >= 2);
+        Assert.Equal("Current score: " + Passed(GameObject.FindGameObjectsWithTag("Enemy")), Play.Text("CurrentScore"));
         Assert.True(GameObject.FindGameObjectsWithTag("Bubble").Length >= 2);
     }
 
