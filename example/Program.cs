@@ -32,10 +32,9 @@ public class Host
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = words.Length > 0 ? words[0] : "";
-        string rest = string.Join(" ", words, Math.Min(1, words.Length), Math.Max(0, words.Length - 1));
-        if (command == "click")
+        if (command == "click" && words.Length > 1)
         {
-            Click(words.Length > 1 ? words[1] : "", string.Join(" ", words, Math.Min(2, words.Length), Math.Max(0, words.Length - 2)));
+            Click(words[1], string.Join(" ", words[2..]));
         }
         else if (command == "axis" && words.Length == 3 && Number(words[2], out float value))
         {
@@ -60,22 +59,28 @@ public class Host
         {
             Touch(command, words);
         }
-        else if (command == "show" && GameObject.Find(rest))
-        {
-            GameObject obj = GameObject.Find(rest);
-            Rigidbody2D body = obj.GetComponent<Rigidbody2D>();
-            output.WriteLine(rest + ": position " + obj.transform.position + " velocity " +
-                (body != null ? body.velocity.ToString() : "none") + " scale " + obj.transform.localScale);
-        }
         else if (command == "show")
         {
-            output.WriteLine("no object named " + rest);
+            Show(string.Join(" ", words[1..]));
         }
-        else
+        else if (command != "")
         {
             output.WriteLine("unknown command: " + line);
         }
         Report();
+    }
+
+    void Show(string name)
+    {
+        GameObject obj = GameObject.Find(name);
+        if (!obj)
+        {
+            output.WriteLine("no object named " + name);
+            return;
+        }
+        Rigidbody2D body = obj.GetComponent<Rigidbody2D>();
+        output.WriteLine(name + ": position " + obj.transform.position + " velocity " +
+            (body != null ? body.velocity.ToString() : "none") + " scale " + obj.transform.localScale);
     }
 
     void Click(string button, string argument)
@@ -118,8 +123,8 @@ public class Host
         // Names may hold spaces: take the first split where both halves name objects.
         for (int split = 2; split < end; split++)
         {
-            Collider2D colliderA = GameObject.Find(string.Join(" ", words, 1, split - 1))?.GetComponent<Collider2D>();
-            Collider2D colliderB = GameObject.Find(string.Join(" ", words, split, end - split))?.GetComponent<Collider2D>();
+            Collider2D colliderA = GameObject.Find(string.Join(" ", words[1..split]))?.GetComponent<Collider2D>();
+            Collider2D colliderB = GameObject.Find(string.Join(" ", words[split..end]))?.GetComponent<Collider2D>();
             if (colliderA != null && colliderB != null)
             {
                 if (Physics2D.GetIgnoreCollision(colliderA, colliderB))
@@ -141,7 +146,7 @@ public class Host
                 return;
             }
         }
-        output.WriteLine("no two touchable objects named so: " + string.Join(" ", words, 1, end - 1));
+        output.WriteLine("no two touchable objects named so: " + string.Join(" ", words[1..end]));
     }
 
     static bool Number(string word, out float value)

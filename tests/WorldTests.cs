@@ -77,24 +77,16 @@ public class WorldTests
         Assert.Equal(3, Play.Body("BoulderIso(Clone)").velocity.x);
         Assert.Equal(5, Play.Body("BoulderPieni(Clone)").velocity.x);
 
-        GameObject boulder = Play.Find("BoulderIso(Clone)");
-        Play.Do("touch BoulderIso(Clone) Ground");
-        Assert.Equal(2, boulder.GetComponent<Rigidbody2D>().velocity.y);
-        Assert.True(boulder.GetComponent<AudioSource>().isPlaying);
-        Play.Do("touch BoulderIso(Clone) Boulder_destroyer", "run 1");
-        Assert.False(boulder);
-    }
-
-    [Fact]
-    public void TheSmallBoulderNeitherHopsNorGoesOnOtherHits()
-    {
-        Play.Stage("Map_3_scene");
-        GameObject boulder = Play.RunUntil("BoulderPieni(Clone)");
-        Play.Do("touch BoulderPieni(Clone) Ground", "run 1");
-        Assert.True(boulder);
-        Assert.Equal(0, boulder.GetComponent<Rigidbody2D>().velocity.y);
-        Play.Do("touch BoulderPieni(Clone) Boulder_destroyer", "run 1");
-        Assert.False(boulder);
+        GameObject big = Play.Find("BoulderIso(Clone)");
+        GameObject small = Play.Find("BoulderPieni(Clone)");
+        Play.Do("touch BoulderIso(Clone) Ground", "touch BoulderPieni(Clone) Ground", "run 1");
+        Assert.Equal(2, big.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.True(big.GetComponent<AudioSource>().isPlaying);
+        Assert.True(small);
+        Assert.Equal(0, small.GetComponent<Rigidbody2D>().velocity.y);
+        Play.Do("touch BoulderIso(Clone) Boulder_destroyer", "touch BoulderPieni(Clone) Boulder_destroyer", "run 1");
+        Assert.False(big);
+        Assert.False(small);
     }
 
     [Fact]
