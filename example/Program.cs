@@ -55,7 +55,7 @@ public class Host
                 Engine.RunFrame(Frame);
             }
         }
-        else if (command == "touch" || command == "enter" || command == "exit")
+        else if (command == "touch" || command == "untouch" || command == "enter" || command == "exit")
         {
             Touch(command, words);
         }
@@ -110,7 +110,7 @@ public class Host
         }
     }
 
-    // "touch A B [NX NY]": collisions, normal (NX, NY) for A; "enter"/"exit" A B: triggers.
+    // "touch A B [NX NY]"/"untouch A B": collisions, normal (NX, NY) for A; "enter"/"exit" A B: triggers.
     void Touch(string command, string[] words)
     {
         Vector2 normal = new Vector2(0, 1);
@@ -131,11 +131,12 @@ public class Host
                 {
                     output.WriteLine("collision ignored");
                 }
-                else if (command == "touch")
+                else if (command == "touch" || command == "untouch")
                 {
                     Vector2 point = colliderA.transform.position;
-                    colliderA.SendMessage("OnCollisionEnter2D", new Collision2D(colliderB, new ContactPoint2D { point = point, normal = normal }));
-                    colliderB.SendMessage("OnCollisionEnter2D", new Collision2D(colliderA, new ContactPoint2D { point = point, normal = normal * -1 }));
+                    string message = command == "touch" ? "OnCollisionEnter2D" : "OnCollisionExit2D";
+                    colliderA.SendMessage(message, new Collision2D(colliderB, new ContactPoint2D { point = point, normal = normal }));
+                    colliderB.SendMessage(message, new Collision2D(colliderA, new ContactPoint2D { point = point, normal = normal * -1 }));
                 }
                 else
                 {

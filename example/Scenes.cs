@@ -79,7 +79,7 @@ public static class Scenes
             crocodiles.player = player;
 
             GameObject bubble = Prefab("Bubble", "Bubble");
-            bubble.AddComponent<BubbleController>().speed = 0.05f;
+            bubble.AddComponent<BubbleController>();
             BubbleSpawner bubbles = Make("BubbleSpawner", "Untagged", 0, -5).AddComponent<BubbleSpawner>();
             bubbles.bubble = bubble;
             bubbles.player = player;

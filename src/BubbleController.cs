@@ -12,8 +12,8 @@ public class BubbleController : MonoBehaviour
 
     void MoveBubble()
     {
-        // Rises speed units every frame, so the rise rate depends on frame rate.
-        transform.Translate(0, speed, 0, Space.World);
+        // Rises speed units a second.
+        transform.Translate(0, speed * Time.deltaTime, 0, Space.World);
     }
 
     void OnTriggerEnter2D(Collider2D collider)

@@ -125,7 +125,7 @@ public class PlayerController : MonoBehaviour
             // bubble's speed.
             if (being_dragged)
             {
-                transform.Translate(0, drag_speed, 0, Space.World);
+                transform.Translate(0, drag_speed * Time.deltaTime, 0, Space.World);
             }
             else
             {
@@ -310,6 +310,15 @@ public class PlayerController : MonoBehaviour
             // Last stage bonus is 10 points per remaining life. For example, 3 lives give 30.
             int extra_points = current_lives * 10;
             WinLevel(extra_points, true);
+        }
+    }
+
+    void OnCollisionExit2D(Collision2D collision)
+    {
+        // Walking off a tile leaves the ground, so there is no jump until the next landing.
+        if (collision.gameObject.tag == "Tile")
+        {
+            on_ground = false;
         }
     }
 

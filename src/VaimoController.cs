@@ -25,8 +25,8 @@ public class VaimoController : MonoBehaviour
         movingDown = true;
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step, where MovePosition belongs
+    void FixedUpdate()
     {
         Move();
     }
@@ -35,7 +35,7 @@ public class VaimoController : MonoBehaviour
     {
         if (movingDown)
         {
-            // Moves 0.03 units per frame along local up, so speed depends on frame rate.
+            // Moves 0.03 units per physics step along local up.
             rb2d.MovePosition(transform.position - (transform.up * vaimoSpeed));
         }
         else

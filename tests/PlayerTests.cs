@@ -21,6 +21,8 @@ public class PlayerTests
     {
         Play.Stage("Map_1_scene", "axis Horizontal 1", "press Jump", "run 1");
         Assert.Equal(0, Play.Body("Player").velocity.y);
+        Play.Do("touch Player Ground", "untouch Player Ground", "press Jump", "run 1");
+        Assert.Equal(0, Play.Body("Player").velocity.y);
         Play.Do("press S", "run 1");
         Assert.Equal(5, Play.Body("Player").velocity.x);
         Play.Do("touch Player Ground", "press Jump", "run 1");

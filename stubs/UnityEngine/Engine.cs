@@ -15,6 +15,10 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour behaviour, string method, float time)> invocations =
             new List<(MonoBehaviour, string, float)>();
 
+        // Physics steps of 0.02 s, Unity's default: FixedUpdate runs once for each step the frames pass.
+        const float fixedDeltaTime = 0.02f;
+        static float fixedTime;
+
         // A prefab: an object outside the scene, whose components Instantiate copies.
         public static GameObject Prefab(string name)
         {
@@ -31,6 +35,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Input.Clear();
             Time.time = 0;
+            fixedTime = 0;
         }
 
         public static void RunFrame(float deltaTime)
@@ -46,6 +51,11 @@ namespace UnityEngine
                     behaviour.started = true;
                     Call(behaviour, "Start");
                 }
+            }
+            while (fixedTime + fixedDeltaTime <= Time.time)
+            {
+                fixedTime += fixedDeltaTime;
+                Send("FixedUpdate");
             }
             foreach (GameObject obj in objects)
             {
