@@ -8,14 +8,15 @@ public class WorldTests
     public void VinesStartAtMinusSixtyAndSwingAtTheRateTheirNameGives()
     {
         Play.Start();
-        foreach ((string name, float rate) in new[] { ("Long Vine 2", 1.5f), ("Short Vine", 2.5f), ("Vine", 2f) })
+        var vines = new[] { ("Long Vine 2", 1.5f), ("Short Vine", 2.5f), ("Vine", 2f) };
+        foreach ((string name, float rate) in vines)
         {
             GameObject vine = new GameObject(name);
             vine.AddComponent<SpriteRenderer>().bounds.size = new Vector3(0, 3, 0);
             vine.AddComponent<VineController>();
         }
         Play.Do("run 30");
-        foreach ((string name, float rate) in new[] { ("Long Vine 2", 1.5f), ("Short Vine", 2.5f), ("Vine", 2f) })
+        foreach ((string name, float rate) in vines)
         {
             double angle = 300, time = 0;
             for (int frame = 0; frame < 30; frame++)
