@@ -26,7 +26,7 @@ public class KannibaaliController : MonoBehaviour
         facingRight = false;
         moveX = -1;
         startX = rb2d.position.x;
-        maxDistance = (float)1.45;
+        maxDistance = 1.45f;
         walkDistance = CalculateWalkDistance();
         player = GameObject.FindGameObjectWithTag("Player");
     }

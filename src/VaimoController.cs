@@ -19,9 +19,9 @@ public class VaimoController : MonoBehaviour
     {
         rb2d = GetComponent<Rigidbody2D>();
         // These overwrite any inspector values on every Start.
-        vaimoSpeed = (float)0.03;
+        vaimoSpeed = 0.03f;
         topY = 2;
-        bottomY = (float)-1.75;
+        bottomY = -1.75f;
         movingDown = true;
     }
 
