@@ -18,10 +18,10 @@ public class PlayerController : MonoBehaviour
     bool on_surface = false;
 
     /// <summary>
-    /// Static, so the count survives the scene reload after a death. It returns to 5 only on game
-    /// over.
+    /// Static, so the count survives the scene reload after a death. It returns to maximum_lives
+    /// only on game over.
     /// </summary>
-    static int current_lives = 5;
+    static int current_lives = maximum_lives;
     public const float player_jump_power = 300f;
     public const int maximum_lives = 5;
     public const int slope_friction = -1;
@@ -379,7 +379,7 @@ public class PlayerController : MonoBehaviour
         {
             // Loses game
             SceneManager.LoadScene("Fail_scene");
-            current_lives = 5;
+            current_lives = maximum_lives;
             // Records the high score and saves the total for the fail scene before clearing it.
             high_scores.NewScore(player_name, total_points);
             PlayerPrefs.SetInt("PlayerPoints", total_points);

@@ -22,7 +22,8 @@ static class Play
 
     public static void Start(params string[] commands)
     {
-        typeof(PlayerController).GetField("current_lives", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 5);
+        typeof(PlayerController).GetField("current_lives", BindingFlags.NonPublic | BindingFlags.Static)
+            .SetValue(null, PlayerController.maximum_lives);
         PlayerController.total_points = 0;
         PlayerController.current_score = 0;
         host = new Host(TextWriter.Null);
