@@ -48,11 +48,11 @@ public class KannibaaliController : MonoBehaviour
         // true, and after a flip to rightward movement it is false.
         if (moveX < 0 && !facingRight)
         {
-            FlipPlayer();
+            Flip();
         }
         else if (moveX > 0 && facingRight)
         {
-            FlipPlayer();
+            Flip();
         }
         rb2d.velocity = new Vector2(moveX * kannibaaliSpeed, rb2d.velocity.y);
     }
@@ -88,7 +88,7 @@ public class KannibaaliController : MonoBehaviour
         }
     }
 
-    void FlipPlayer()
+    void Flip()
     {
         facingRight = !facingRight;
         Vector2 localScale = gameObject.transform.localScale;
