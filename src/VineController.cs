@@ -84,7 +84,6 @@ public class VineController : MonoBehaviour
     {
         // Offset -90 from the vine's rotation gives the direction along the vine from its origin.
         Vector2 dir = dirVector(-90);
-        Vector2 to = new Vector2(transform.position.x, transform.position.y) + (dir * distance);
-        return to;
+        return new Vector2(transform.position.x, transform.position.y) + (dir * distance);
     }
 }
